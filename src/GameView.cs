@@ -1,0 +1,124 @@
+using strange.extensions.mediation.impl;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using UnityEngine.UI;
+using UnityEngine;
+
+public class GameView : View
+{
+    [Inject] public IEventDispatcher dispatcher { get; set; }
+
+
+    protected override void Awake()
+    {
+        base.Awake();
+        window = new GameWindow(this);
+        window.Register();
+    }
+
+    protected override void Start()
+    {
+        base.Start();
+        window.Btn("ChuButton").gameObject.SetActive(false);
+        window.Btn("BuChuButton").gameObject.SetActive(false);
+        window.Btn("QiangButton").gameObject.SetActive(false);
+        window.Btn("BuQiangButton").gameObject.SetActive(false);
+    }
+    #region 按钮触发方法
+    public void QiangButtonOnClick(int qiang)
+    {
+        window.Btn("QiangButton").gameObject.SetActive(false);
+        window.Btn("BuQiangButton").gameObject.SetActive(false);
+        dispatcher.Dispatch(ViewEvent.QiangDiZhu, qiang);
+    }
+
+    public void ChuButtonOnClick()
+    {
+        var cards = UserInfo.Instance.handCards;
+        var selectCards = new System.Collections.Generic.List<CardUI>();
+        for (int i = cards.Count - 1; i >= 0; --i)
+        {
+            if (cards[i].IsSelected)
+            {
+                selectCards.Add(cards[i]);
+            }
+        }
+
+        var cs = new System.Collections.Generic.List<BaseCard>();
+        foreach (var c in selectCards)
+        {
+            cs.Add(c.card);
+        }
+        if (!CardTool.CardsCanPlay(cs)) return;
+
+        foreach (var c in selectCards)
+        {
+            cards.Remove(c);
+        }
+
+        int curPlayerID = UserInfo.Instance.curPlayerModel.gamePlayID;
+        int rightPlayerID = UserInfo.Instance.rightPlayerModel.gamePlayID;
+        var type = CardTool.CardsComboType(cs);
+        int count = CardTool.CardsCount(cs);
+        int weight = CardTool.CardsWeight(cs);
+        object[] parameters = new object[] { curPlayerID, rightPlayerID, type, count, weight };
+        dispatcher.Dispatch(cs);
+    }
+    #endregion
+
+    #region 功能函数
+    public void InitGameTable(GameModel gameModel)
+    {
+        window.Txt("CurPlayerName").text = UserInfo.Instance.curPlayerModel.name;
+        window.Txt("LeftPlayerName").text = UserInfo.Instance.leftPlayerModel.name;
+        window.Txt("RightPlayerName").text = UserInfo.Instance.rightPlayerModel.name;
+        Text scoreText = window.Txt("ScoreText");
+        scoreText.text = gameModel.baseScore.ToString();
+        Text mutipileText = window.Txt("MultipleText");
+        mutipileText.text = gameModel.multiple.ToString();
+        Text roomIDTxt = window.Txt("RoomIDTxt");
+        roomIDTxt.text = "房间号:" + gameModel.roomId;
+
+        window.Btn("QiangButton").gameObject.SetActive(true);
+        window.Btn("BuQiangButton").gameObject.SetActive(true);
+    }
+
+    public void UpdateDiZhuInfo(GameModel gameModel)
+    {
+        Text scoreText = window.Txt("ScoreText");
+        scoreText.text = gameModel.baseScore.ToString();
+        Text mutipileText = window.Txt("MultipleText");
+        mutipileText.text = gameModel.multiple.ToString();
+        int lordID = gameModel.lordID;
+        if (lordID != 0)
+        {
+            Image lordIcon = window.Img("LordIcon");
+            if (UserInfo.Instance.curPlayerModel.gamePlayID == lordID)
+            {
+                lordIcon.rectTransform.position = window.Img("CurPlayerIconBG").rectTransform.position;
+            }
+            else if (UserInfo.Instance.leftPlayerModel.gamePlayID == lordID)
+            {
+                lordIcon.rectTransform.position = window.Img("LeftPlayerIconBG").rectTransform.position;
+            }
+            else if (UserInfo.Instance.rightPlayerModel.gamePlayID == lordID)
+            {
+                lordIcon.rectTransform.position = window.Img("RightPlayerIconBG").rectTransform.position;
+            }
+        }
+    }
+
+    public void DealCardsUI()
+    {
+        RectTransform cardsBeginPosRTransform = window.Img("CurPlayerCards").rectTransform.Find("CardsBeginPos").GetComponent<RectTransform>();
+
+        System.Action actionAfterDealCards = new System.Action(() =>
+        {
+            dispatcher.Dispatch(ViewEvent.UpdateGameModel);
+        });
+        CoroutineHelper.Instance.TryStartCoroutine("DealCardsMotion",
+                                                   new object[] { actionAfterDealCards, UserInfo.Instance.handCards, cardsBeginPosRTransform });
+    }
+
+    #endregion
+
+}
