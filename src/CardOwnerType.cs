@@ -1,0 +1,7 @@
+/// <summary>
+/// 牌的归属
+/// </summary>
+public enum CardOwnerType
+{
+    Player
+}

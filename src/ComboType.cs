@@ -1,0 +1,7 @@
+/// <summary>
+/// 牌型
+/// </summary>
+public enum ComboType
+{
+    Boom
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 头像框
+/// </summary>
+public enum CustomElements
+{
+}

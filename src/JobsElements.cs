@@ -1,0 +1,6 @@
+/// <summary>
+/// 任务
+/// </summary>
+public enum JobsElements
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Service 事件
+/// </summary>
+public enum ServiceEvent
+{
+    CallBack,
+    HeartBeatOver,
+    UpdateDiZhuInfo
+}

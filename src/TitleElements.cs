@@ -1,0 +1,6 @@
+/// <summary>
+/// 头衔
+/// </summary>
+public enum TitleElements
+{
+}
