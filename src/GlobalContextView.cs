@@ -15,4 +15,11 @@ public class GlobalContextView : ContextView
         // Started after Awake has loaded panels and built the context, so START finds them ready.
         _context.Start(); // IOC容器的入口
     }
+
+    void OnApplicationQuit()
+    {
+        // 退出登录, only when someone signed in
+        if (UserInfo.Instance.userModel != null)
+            _context.dispatcher.Dispatch(CommandEvent.SignOut, UserInfo.Instance.userModel.userName);
+    }
 }

@@ -8,6 +8,7 @@ public class SignOutCommand : EventCommand
     {
         // Stops every helper coroutine, including any running heartbeat, before sign-out starts.
         CoroutineHelper.Instance.StopAllCoroutines();
+        LoginService.dispatcher.Dispatch(ServiceEvent.HeartBeatOver);
         LoginService.SignOutRequest(evt);
     }
 }

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using Xunit;
@@ -20,6 +23,31 @@ static class Scene
     public static string[] OpenPanels() =>
         Host.liveObjects.Where(o => o.transform.parent == null && o.activeInHierarchy && o.GetComponent<View>() != null)
                         .Select(o => o.name).ToArray();
+
+    /// <summary>A new stand-in server on a free loopback port, which the game is pointed at.</summary>
+    public static GameServer Server()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + port);
+        GameServer server = new GameServer(port);
+        server.Start();
+        return server;
+    }
+
+    /// <summary>What another player, or curl, sends to the server.</summary>
+    public static string Post(string path, string form) =>
+        new HttpClient().PostAsync("http://" + Environment.GetEnvironmentVariable("GAME_SERVER") + "/" + path,
+                                   new StringContent(form, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
+
+    public static void LogIn(string id, string psw)
+    {
+        Program.Do("type IDField " + id);
+        Program.Do("type PswField " + psw);
+        Program.Do("click LoginButton");
+    }
 
     public static T Get<T>() => Host.liveObjects.Select(o => o.GetComponent<T>()).First(c => c != null);
 }
