@@ -30,6 +30,7 @@ public class CardUI : MonoBehaviour
         rect = GetComponent<RectTransform>();
         image = GetComponent<Image>();
         btn = GetComponent<Button>();
+        btn.onClick.AddListener(Selected);
     }
 
     /// <summary>

@@ -1,7 +1,21 @@
 /// <summary>
-/// 牌型
+/// 牌型; None is no combo
 /// </summary>
 public enum ComboType
 {
-    Boom
+    None,
+    Single,
+    Pair,
+    Three,
+    ThreeWithOne,
+    ThreeWithPair,
+    Straight,
+    DoubleStraight,
+    Plane,
+    PlaneWithSingles,
+    PlaneWithPairs,
+    FourWithTwo,
+    FourWithTwoPairs,
+    Boom,
+    JokerBoom
 }

@@ -19,6 +19,10 @@ public class GamePlayCommand : EventCommand
             case MediatorEvent.QiangDiZhu:
                 QiangDiZhu(parameters);
                 break;
+            case MediatorEvent.InitGameView:
+                CardTool.DealCards(CardOwnerType.Player);
+                dispatcher.Dispatch(MediatorEvent.BeginPlay);
+                break;
             default:
                 break;
         }

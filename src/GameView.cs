@@ -60,8 +60,8 @@ public class GameView : View
         var type = CardTool.CardsComboType(cs);
         int count = CardTool.CardsCount(cs);
         int weight = CardTool.CardsWeight(cs);
-        object[] parameters = new object[] { curPlayerID, rightPlayerID, type, count, weight };
-        dispatcher.Dispatch(cs);
+        object[] parameters = new object[] { curPlayerID, rightPlayerID, type.ToString(), count, weight };
+        dispatcher.Dispatch(ViewEvent.PlayCard, parameters);
     }
     #endregion
 
@@ -95,6 +95,13 @@ public class GameView : View
             if (UserInfo.Instance.curPlayerModel.gamePlayID == lordID)
             {
                 lordIcon.rectTransform.position = window.Img("CurPlayerIconBG").rectTransform.position;
+                // 地主牌加入手牌
+                var handCards = UserInfo.Instance.handCards;
+                handCards.AddRange(CardPool.Instance.GetLordCard(CardOwnerType.Player));
+                handCards.Sort((CardUI A, CardUI B) => A.card.cardWeight.CompareTo(B.card.cardWeight));
+                RectTransform cardsBeginPosRTransform = window.Img("CurPlayerCards").rectTransform.Find("CardsBeginPos").GetComponent<RectTransform>();
+                CoroutineHelper.Instance.TryStartCoroutine("ArrangeCards", new object[] { handCards, cardsBeginPosRTransform });
+                window.Btn("ChuButton").gameObject.SetActive(true);
             }
             else if (UserInfo.Instance.leftPlayerModel.gamePlayID == lordID)
             {

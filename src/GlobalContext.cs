@@ -52,5 +52,7 @@ public class GlobalContext : MVCSContext
         commandBinder.Bind(ContextEvent.START).To<AwakeCommand>();
         // 退出登录
         commandBinder.Bind(CommandEvent.SignOut).To<SignOutCommand>();
+        // 出牌协议
+        commandBinder.Bind(CommandEvent.PlayCards).To<PlayCardsCommand>();
     }
 }
