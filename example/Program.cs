@@ -6,6 +6,7 @@
 // After each line it prints each open panel with its active objects, their texts and positions.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -86,9 +87,13 @@ public static class Program
         Frames(0.05);
     }
 
+    /// <summary>The open panels: active root objects that hold a view.</summary>
+    public static IEnumerable<GameObject> OpenPanels() =>
+        Host.liveObjects.Where(o => o.transform.parent == null && o.activeInHierarchy && o.GetComponent<View>() != null);
+
     public static void Print()
     {
-        foreach (GameObject panel in Host.liveObjects.Where(o => o.transform.parent == null && o.activeInHierarchy && o.GetComponent<View>() != null))
+        foreach (GameObject panel in OpenPanels())
             Print(panel.transform, "");
         Console.WriteLine();
     }

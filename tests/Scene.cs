@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using strange.extensions.mediation.impl;
 using UnityEngine;
 using Xunit;
 
@@ -20,9 +19,7 @@ static class Scene
         Program.Settle();
     }
 
-    public static string[] OpenPanels() =>
-        Host.liveObjects.Where(o => o.transform.parent == null && o.activeInHierarchy && o.GetComponent<View>() != null)
-                        .Select(o => o.name).ToArray();
+    public static string[] OpenPanels() => Program.OpenPanels().Select(o => o.name).ToArray();
 
     /// <summary>A new stand-in server on a free loopback port, which the game is pointed at.</summary>
     public static GameServer Server()
