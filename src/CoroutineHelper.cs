@@ -272,7 +272,7 @@ public class CoroutineHelper : MonoBehaviour
         if (request.isHttpError || !request.isDone || waitTime < 0)
         {
             Debug.Log("Http 准备请求失败");
-            yield return null;
+            yield break;
         }
 
         IEventDispatcher dispatcher = (IEventDispatcher)parameters[0];
@@ -280,14 +280,17 @@ public class CoroutineHelper : MonoBehaviour
         dispatcher.Dispatch(ServiceEvent.UpdateDiZhuInfo, gameModelFromJson);
 
         if (gameModelFromJson.lordID == 0)
-            StartCoroutine("WaitLordRequest", dispatcher);
+            StartCoroutine("WaitLordRequest", parameters);
     }
 
-    IEnumerator WaitLordRequest(IEventDispatcher dispatcher)
+    IEnumerator WaitLordRequest(object[] parameters)
     {
         yield return qiangDiZhuTimeWait;
 
+        IEventDispatcher dispatcher = (IEventDispatcher)parameters[0];
         WWWForm form = new WWWForm();
+        form.AddField("roomID", (int)parameters[1]);
+        form.AddField("playerID", (int)parameters[2]);
         UnityWebRequest request = UnityWebRequest.Post("game-server.example/gamePrepare.do", form);
         int waitTime = 9000;
 
@@ -302,14 +305,15 @@ public class CoroutineHelper : MonoBehaviour
         if (request.isHttpError || !request.isDone || waitTime < 0)
         {
             Debug.Log("等待地主归属请求");
-            yield return null;
+            StartCoroutine("WaitLordRequest", parameters);
+            yield break;
         }
 
         GameModel gameModelFromJson = ReadJsonToGameModel(request.downloadHandler.text);
         dispatcher.Dispatch(ServiceEvent.UpdateDiZhuInfo, gameModelFromJson);
 
         if (gameModelFromJson.lordID == 0)
-            StartCoroutine("WaitLordRequest", dispatcher);
+            StartCoroutine("WaitLordRequest", parameters);
     }
 
 #endregion
@@ -369,6 +373,7 @@ public class CoroutineHelper : MonoBehaviour
         catch (System.Exception)
         {
             Debug.LogWarning("GameModel Json格式不对");
+            sr.Close();
             throw;
         }
         if (gameModel == null)

@@ -5,7 +5,7 @@ using Xunit;
 
 public class ServerTests : IDisposable
 {
-    private readonly GameServer server = Scene.Server();
+    private GameServer server = Scene.Server();
 
     public void Dispose() => server.Stop();
 
@@ -113,5 +113,40 @@ public class ServerTests : IDisposable
         Assert.Equal("1", GameObject.Find("ScoreText").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal("2", GameObject.Find("MultipleText").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(GameObject.Find("LeftPlayerIconBG").transform.position, GameObject.Find("LordIcon").transform.position);
+    }
+
+    /// <summary>Restarts the server on its port; it has forgotten every room.</summary>
+    private void Restart()
+    {
+        server.Stop();
+        server = new GameServer(int.Parse(Environment.GetEnvironmentVariable("GAME_SERVER").Split(':')[1]));
+        server.Start();
+    }
+
+    [Fact]
+    public void AFailedWaitForTheLordAsksAgainForItsRoom_AFailedBidEndsWithoutError()
+    {
+        EnterRoom();
+        Program.Do("click BuQiangButton");
+        Restart();
+        Program.Do("wait 1.5");
+        Scene.Post("gameRoom.do", "id=bob&level=1");
+        Scene.Post("gameRoom.do", "id=alice&level=1");
+        Scene.Post("gameRoom.do", "id=carol&level=1");
+        Scene.Post("gamePrepare.do", "roomID=1&playerID=1&baseScore=0");
+        Scene.Post("gamePrepare.do", "roomID=1&playerID=2&baseScore=1");
+        Scene.Post("gamePrepare.do", "roomID=1&playerID=3&baseScore=0");
+        Program.Do("wait 1.5");
+        Assert.Equal(GameObject.Find("LeftPlayerIconBG").transform.position, GameObject.Find("LordIcon").transform.position);
+
+        Restart();
+        EnterRoom();
+        Restart();
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Program.Do("click BuQiangButton");
+        Program.Do("wait 1.5");
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Assert.DoesNotContain("Error", log.ToString());
     }
 }

@@ -24,7 +24,6 @@ public class GameServer
     private readonly Dictionary<string, string> users = new Dictionary<string, string>();
     private readonly HashSet<string> signedIn = new HashSet<string>();
     private readonly List<Room> rooms = new List<Room>();
-    private Room lastBid;
 
     public static void Main(string[] args)
     {
@@ -115,21 +114,21 @@ public class GameServer
     }
 
     /// <summary>
-    /// Records a seat's bid (1 bids, 0 passes); once all three have bid, the highest bid, the
-    /// earliest on a tie, is the lord and plays first. With no roomID, answers for the room last bid in.
+    /// Records a seat's bid where one is given (1 bids, 0 passes) and answers with the room; once
+    /// all three have bid, the highest bid, the earliest on a tie, is the lord and plays first.
     /// </summary>
     private string Bid(NameValueCollection form)
     {
-        if (form["roomID"] != null)
+        Room room = rooms[int.Parse(form["roomID"]) - 1];
+        if (form["baseScore"] != null)
         {
-            lastBid = rooms[int.Parse(form["roomID"]) - 1];
             int bid = int.Parse(form["baseScore"]);
-            lastBid.bids[int.Parse(form["playerID"]) - 1] = bid;
-            lastBid.model.baseScore = Math.Max(lastBid.model.baseScore, bid);
-            if (bid == 1) lastBid.model.multiple *= 2;
-            if (lastBid.bids.All(b => b >= 0))
-                lastBid.model.lordID = lastBid.model.curPlayerID = Array.IndexOf(lastBid.bids, lastBid.bids.Max()) + 1;
+            room.bids[int.Parse(form["playerID"]) - 1] = bid;
+            room.model.baseScore = Math.Max(room.model.baseScore, bid);
+            if (bid == 1) room.model.multiple *= 2;
+            if (room.bids.All(b => b >= 0))
+                room.model.lordID = room.model.curPlayerID = Array.IndexOf(room.bids, room.bids.Max()) + 1;
         }
-        return lastBid == null ? null : LitJson.JsonMapper.ToJson(lastBid.model);
+        return LitJson.JsonMapper.ToJson(room.model);
     }
 }
