@@ -66,8 +66,8 @@ public class GamePlayCommand : EventCommand
 
         int roomId = (int)parameters[1];
         int curPlayerID = (int)parameters[2];
-        int multiple = (int)parameters[3];
-        RoomService.QiangDiZhu(new object[] { roomId, curPlayerID, multiple });
+        int baseScore = (int)parameters[3];
+        RoomService.QiangDiZhu(new object[] { roomId, curPlayerID, baseScore });
     }
 
     /// <summary>

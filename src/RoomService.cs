@@ -11,10 +11,10 @@ public class RoomService : IRoomService
     {
         int roomID = (int)parameters[0];
         int curPlayerId = (int)parameters[1];
-        int multiple = (int)parameters[2];
+        int baseScore = (int)parameters[2];
         // The dispatcher comes first, so the reply is raised on this service's dispatcher; the
-        // order is dispatcher, room, player, multiple.
-        object[] request = { dispatcher,roomID, curPlayerId, multiple };
+        // order is dispatcher, room, player, base score.
+        object[] request = { dispatcher,roomID, curPlayerId, baseScore };
         CoroutineHelper.Instance.TryStartCoroutine("QiangDiZhuRequest", request);
     }
 
