@@ -13,8 +13,7 @@ public static class CardTool
         List<CardUI> playerCards = new List<CardUI>();
         for (int i = 0; i < 17; i++)
         {
-            var cardUI = CardPool.Instance.SpawnCardUI();
-            playerCards.Add(cardUI);
+            playerCards.Add(CardPool.Instance.SpawnCardUI());
         }
 
         // 按权重排序

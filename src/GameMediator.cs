@@ -55,7 +55,6 @@ public class GameMediator : EventMediator
 
     void UpdateRoomUI(IEvent evt)
     {
-        GameModel gameModel = (GameModel)evt.data;
         gameView.UpdateDiZhuInfo(GameModel);
     }
 }

@@ -71,12 +71,9 @@ public class GameView : View
         window.Txt("CurPlayerName").text = UserInfo.Instance.curPlayerModel.name;
         window.Txt("LeftPlayerName").text = UserInfo.Instance.leftPlayerModel.name;
         window.Txt("RightPlayerName").text = UserInfo.Instance.rightPlayerModel.name;
-        Text scoreText = window.Txt("ScoreText");
-        scoreText.text = gameModel.baseScore.ToString();
-        Text mutipileText = window.Txt("MultipleText");
-        mutipileText.text = gameModel.multiple.ToString();
-        Text roomIDTxt = window.Txt("RoomIDTxt");
-        roomIDTxt.text = "房间号:" + gameModel.roomId;
+        window.Txt("ScoreText").text = gameModel.baseScore.ToString();
+        window.Txt("MultipleText").text = gameModel.multiple.ToString();
+        window.Txt("RoomIDTxt").text = "房间号:" + gameModel.roomId;
 
         window.Btn("QiangButton").gameObject.SetActive(true);
         window.Btn("BuQiangButton").gameObject.SetActive(true);
@@ -84,10 +81,8 @@ public class GameView : View
 
     public void UpdateDiZhuInfo(GameModel gameModel)
     {
-        Text scoreText = window.Txt("ScoreText");
-        scoreText.text = gameModel.baseScore.ToString();
-        Text mutipileText = window.Txt("MultipleText");
-        mutipileText.text = gameModel.multiple.ToString();
+        window.Txt("ScoreText").text = gameModel.baseScore.ToString();
+        window.Txt("MultipleText").text = gameModel.multiple.ToString();
         int lordID = gameModel.lordID;
         if (lordID != 0)
         {
@@ -118,10 +113,10 @@ public class GameView : View
     {
         RectTransform cardsBeginPosRTransform = window.Img("CurPlayerCards").rectTransform.Find("CardsBeginPos").GetComponent<RectTransform>();
 
-        System.Action actionAfterDealCards = new System.Action(() =>
+        System.Action actionAfterDealCards = () =>
         {
             dispatcher.Dispatch(ViewEvent.UpdateGameModel);
-        });
+        };
         CoroutineHelper.Instance.TryStartCoroutine("DealCardsMotion",
                                                    new object[] { actionAfterDealCards, UserInfo.Instance.handCards, cardsBeginPosRTransform });
     }

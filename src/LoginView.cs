@@ -22,7 +22,7 @@ public class LoginView : View
         StreamReader sr = new StreamReader(filePath);
 
         JsonData data = JsonMapper.ToObject(sr);
-        LoginButtonOnClick(((object)data["userName"]).ToString(), ((object)data["psw"]).ToString());
+        LoginButtonOnClick(data["userName"].ToString(), data["psw"].ToString());
         sr.Close();
         sr.Dispose();
     }

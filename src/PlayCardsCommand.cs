@@ -15,15 +15,10 @@ public class PlayCardsCommand : EventCommand
         object[] datas = (object[])evt.data;
         // evt.data must hold five items in order: int, int, string, int, int. This only updates
         // the shared GameModel; nothing is sent.
-        int biggestPlayerID = (int)datas[0];
-        int curPlayerId = (int)datas[1];
-        string comboType = (string)datas[2];
-        int cardsCount = (int)datas[3];
-        int cardsWeight = (int)datas[4];
-        GameModel.biggestPlayerID = biggestPlayerID;
-        GameModel.curPlayerID = curPlayerId;
-        GameModel.comboType = comboType;
-        GameModel.cardsCount = cardsCount;
-        GameModel.cardsWeight = cardsWeight;
+        GameModel.biggestPlayerID = (int)datas[0];
+        GameModel.curPlayerID = (int)datas[1];
+        GameModel.comboType = (string)datas[2];
+        GameModel.cardsCount = (int)datas[3];
+        GameModel.cardsWeight = (int)datas[4];
     }
 }

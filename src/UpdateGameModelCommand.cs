@@ -12,8 +12,7 @@ public class UpdateGameModelCommand : EventCommand
         Retain();
         RoomService.dispatcher.AddListener(ServiceEvent.CallBack, RequestCallBack);
 
-        int roomID = GameModel.roomId;
-        RoomService.UpdateGameModel(roomID);
+        RoomService.UpdateGameModel(GameModel.roomId);
     }
 
     protected override void RequestCallBack(IEvent evt)
