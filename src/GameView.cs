@@ -43,12 +43,12 @@ public class GameView : View
             }
         }
 
-        var cs = new System.Collections.Generic.List<BaseCard>();
+        var selectBaseCards = new System.Collections.Generic.List<BaseCard>();
         foreach (var c in selectCards)
         {
-            cs.Add(c.card);
+            selectBaseCards.Add(c.card);
         }
-        if (!CardTool.CardsCanPlay(cs)) return;
+        if (!CardTool.CardsCanPlay(selectBaseCards)) return;
 
         foreach (var c in selectCards)
         {
@@ -57,9 +57,9 @@ public class GameView : View
 
         int curPlayerID = UserInfo.Instance.curPlayerModel.gamePlayID;
         int rightPlayerID = UserInfo.Instance.rightPlayerModel.gamePlayID;
-        var type = CardTool.CardsComboType(cs);
-        int count = CardTool.CardsCount(cs);
-        int weight = CardTool.CardsWeight(cs);
+        var type = CardTool.CardsComboType(selectBaseCards);
+        int count = CardTool.CardsCount(selectBaseCards);
+        int weight = CardTool.CardsWeight(selectBaseCards);
         object[] parameters = new object[] { curPlayerID, rightPlayerID, type.ToString(), count, weight };
         dispatcher.Dispatch(ViewEvent.PlayCard, parameters);
     }
